@@ -74,10 +74,8 @@ namespace FileNamespace
                                 string key = "";
                                 string value = "";
 
-                                // Key and value are not trimmed individually: "a = b" gives key "a
-                                // " and value " b".
-                                key = lineContents.Substring(0, posEquals);
-                                value = lineContents.Substring(posEquals + 1);
+                                key = lineContents.Substring(0, posEquals).Trim();
+                                value = lineContents.Substring(posEquals + 1).Trim();
 
                                 this.delegateObject.KeyValueFound(key, value);
                             }
@@ -87,12 +85,11 @@ namespace FileNamespace
 
                 reader.Close();
             }
-            catch (Exception exc)
+            catch (Exception)
             {
                 // Exception
                 reader.Close();
-                // Rethrowing this way resets the exception's stack trace to this line.
-                throw exc;
+                throw;
             }
 
         }

@@ -23,6 +23,7 @@ namespace ProgressIndicatorNamespace
         {
             this.SetStyle(ControlStyles.UserPaint | ControlStyles.SupportsTransparentBackColor, true);
             this.AutoSize = false;
+            this.Visible = false;
         }
 
         /// <summary>
@@ -78,7 +79,7 @@ namespace ProgressIndicatorNamespace
             {
                 // The file is reloaded on every call, and each rotation starts from this copy so
                 // repeated rotations never accumulate resampling errors.
-                originalProgressIndicatorBitmap = new Bitmap("Resources\\Images\\progressIndicator.png");
+                originalProgressIndicatorBitmap = new Bitmap("Resources/Images/progressIndicator.png");
             }
             catch (Exception)
             {

@@ -18,10 +18,12 @@ namespace UserActionBlockingPanelNamespace
         }
 
         /// <summary>
-        /// Returns its argument unchanged; nothing is shown or blocked here.
+        /// Keeps the block shown until the dialog answers, then unblocks and returns the dialog response
         /// </summary>
+        /// <param name="dres">Response of the dialog shown while blocked</param>
         public DialogResult ShowUntilDialogResponse(DialogResult dres)
         {
+            Unblock();
             return dres;
         }
 

@@ -25,7 +25,7 @@ namespace UserActionBlockingPanelNamespace
             {
                 // Relative path, so the image is resolved against the process working directory,
                 // not the executable folder.
-                bmp = new Bitmap("Resources\\Images\\UserBlocking_HalfTransparent1.png");  
+                bmp = new Bitmap("Resources/Images/UserBlocking_HalfTransparent1.png");  
             }
             catch (Exception)
             {
