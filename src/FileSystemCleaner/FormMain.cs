@@ -57,7 +57,6 @@ namespace FileSystemCleaner
         private void backgroundWorkerLanguage_DoWork(object sender, DoWorkEventArgs e)
         {
             LanguageManager.LoadLanguage((string)e.Argument);
-            e.Result = e.Argument;
         }
 
         private void backgroundWorkerLanguage_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -67,7 +66,7 @@ namespace FileSystemCleaner
             // A failed load leaves the saved language as it was
             if (e.Error == null)
             {
-                Properties.Settings.Default.CurrentLanguage = (string)e.Result;
+                Properties.Settings.Default.CurrentLanguage = LanguageManager.GetCurrentLanguage();
                 Properties.Settings.Default.Save();
             }
 
