@@ -1,5 +1,9 @@
+using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 
 using BitmapHelperNamespace;
@@ -63,6 +67,19 @@ namespace FileSystemCleaner.Tests
 
                 indicator.ShowAndStart();
                 Assert.True(indicator.Visible);
+
+                // Each tick replaces the rotated bitmap and must dispose the one it replaces.
+                FieldInfo bitmapField = typeof(ProgressIndicator).GetField("bmp", BindingFlags.Instance | BindingFlags.NonPublic);
+                Bitmap firstRotated = null;
+                Stopwatch stopwatch = Stopwatch.StartNew();
+                while ((firstRotated == null || bitmapField.GetValue(indicator) == firstRotated) && stopwatch.ElapsedMilliseconds < 3000)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                    firstRotated = firstRotated ?? (Bitmap)bitmapField.GetValue(indicator);
+                }
+                Assert.NotSame(firstRotated, bitmapField.GetValue(indicator));
+                Assert.Throws<ArgumentException>(() => firstRotated.Width);
 
                 indicator.HideAndStop();
                 Assert.False(indicator.Visible);

@@ -26,7 +26,8 @@ namespace BitmapHelperNamespace
             g.TranslateTransform(-(float)b.Width / 2, -(float)b.Height / 2);
             //draw passed in image onto graphics object
             g.DrawImage(b, new Point(0, 0));
-            // The Graphics object is not disposed here; callers own the returned bitmap.
+            // The Graphics object is disposed here; callers own the returned bitmap.
+            g.Dispose();
             return returnBitmap;
         }
     }

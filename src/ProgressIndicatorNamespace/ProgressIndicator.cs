@@ -118,10 +118,16 @@ namespace ProgressIndicatorNamespace
             // When the image failed to load, the timer keeps running but nothing rotates.
             if (originalProgressIndicatorBitmap != null)
             {
-                // A fresh copy each tick; the previous rotated bitmap is replaced without being
-                // disposed.
+                // A fresh copy each tick; the copy and the previous rotated bitmap are disposed
+                // once the new rotated bitmap replaces them.
                 Bitmap mine = new Bitmap(originalProgressIndicatorBitmap);
+                Bitmap previousBitmap = bmp;
                 bmp = BitmapHelper.RotateImage(mine, rotateAngle);
+                mine.Dispose();
+                if (previousBitmap != null)
+                {
+                    previousBitmap.Dispose();
+                }
                 // Ten degrees every 150 ms gives one full turn in 36 ticks, about 5.4 seconds.
                 rotateAngle += 10;
                 if (rotateAngle >= 360)

@@ -71,9 +71,11 @@ namespace UserActionBlockingPanelNamespace
         /// </summary>
         public void Unblock()
         {
-            // The panel is only hidden, not removed, so each Block call adds another panel to the
-            // form's controls.
+            // The panel is hidden, then removed from the form's controls and disposed, as each
+            // Block call adds a new panel.
             Hide();
+            _parentForm.Controls.Remove(_panel);
+            _panel.Dispose();
         }
 
         //Private methods
