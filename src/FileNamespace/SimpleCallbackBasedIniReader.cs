@@ -95,7 +95,7 @@ namespace FileNamespace
         }
         #endregion
 
-        #region Nested terms (interfaces)
+        #region Nested types (interfaces)
         /// <summary>
         /// Simple Ini file reader delegate object interface
         /// </summary>

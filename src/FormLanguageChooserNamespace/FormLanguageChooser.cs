@@ -115,7 +115,7 @@ namespace FormLanguageChooserNamespace
         }
         #endregion
 
-        #region Nested terms (delegates and interfaces)
+        #region Nested types (delegates and interfaces)
         public delegate void dLanguageChooser(string newLanguage);
         #endregion
 
