@@ -45,15 +45,15 @@ namespace FileNamespace
                         if (lineContents[0] == '[')
                         {
                             // We found a category
-                            int posCorchetClose = -1;
+                            int posBracketClose = -1;
 
                             // A '[' line without ']' is ignored and the current category does not
                             // change.
-                            if ((posCorchetClose = lineContents.IndexOf(']')) != -1)
+                            if ((posBracketClose = lineContents.IndexOf(']')) != -1)
                             {
                                 // For "[COMMON]" the close bracket is at 7, giving Substring(1, 6)
                                 // = "COMMON".
-                                this.delegateObject.CategoryFound(lineContents.Substring(1, posCorchetClose - 1));
+                                this.delegateObject.CategoryFound(lineContents.Substring(1, posBracketClose - 1));
                             }
 
                         }
