@@ -71,11 +71,8 @@ namespace FileNamespace
                             if ((posEquals = lineContents.IndexOf('=')) != -1)
                             {
                                 // We found what it seems to be a key 
-                                string key = "";
-                                string value = "";
-
-                                key = lineContents.Substring(0, posEquals).Trim();
-                                value = lineContents.Substring(posEquals + 1).Trim();
+                                string key = lineContents.Substring(0, posEquals).Trim();
+                                string value = lineContents.Substring(posEquals + 1).Trim();
 
                                 this.delegateObject.KeyValueFound(key, value);
                             }

@@ -117,8 +117,7 @@ namespace LanguageManagerNamespace
         /// <returns>String corresponding to category and key</returns>
         public static string GetWithParametersSafe(string category, string key, List<string> parameters)
         {
-            string ret = "";
-            ret = Get(category, key);
+            string ret = Get(category, key);
 
             int idx = 0;
             foreach (string parameter in parameters)
