@@ -20,7 +20,7 @@ namespace FileNamespace
         #region Methods
         /// <summary>
         /// File reader.
-        /// Category and keys found during the require are callbacked.
+        /// Category and keys found during the reading are callbacked.
         /// </summary>
         /// <param name="fileUrl">File to be read</param>
         public void Read(string fileUrl)
